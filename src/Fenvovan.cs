@@ -10,9 +10,9 @@ internal static class Program {
   private static void Main() {
     string url = DefaultUrl;
     try {
-      string launcher = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Fenvovan.url");
-      if (File.Exists(launcher)) {
-        string custom = File.ReadAllText(launcher).Trim();
+      string urlFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Fenvovan.url");
+      if (File.Exists(urlFile)) {
+        string custom = File.ReadAllText(urlFile).Trim();
         if ((custom.StartsWith("http://") || custom.StartsWith("https://")) && custom.IndexOf('"') < 0) url = custom;
       }
     } catch (Exception) {
